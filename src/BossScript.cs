@@ -128,7 +128,7 @@ public class BossScript : MonoBehaviour
     {
         if (collision.gameObject.tag == "Player Bullet")
         {
-            bossLives -= 1;
+            if (bossLives > 0) bossLives -= 1;
             anim.SetTrigger(hit);
             StartCoroutine(HitColor(colorTime));
         }

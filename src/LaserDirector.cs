@@ -40,14 +40,13 @@ public class LaserDirector : MonoBehaviour
             //turn off
             Debug.Log("turn off");
             power = true;
-            // Spawns another wall; the one from Start stays as well.
-            Instantiate(laserWall, firePoint.position, firePoint.rotation);
+            // Spawns another wall, kept to be removed later; the one from Start stays as well.
+            laserWallscript = Instantiate(laserWall, firePoint.position, firePoint.rotation).GetComponent<laserWall>();
         }
 
         if (buttonscript.buttonactive == false && power == true)
         {
             //turn on
-            laserWallscript = FindObjectOfType<laserWall>();
             Debug.Log("turn on");
             power = false;
 

@@ -36,8 +36,8 @@ public class Slowmotion : MonoBehaviour
             }
             if (slowmoSlider.value < 1)
             {
-                // Starts a coroutine every frame; each adds 0.001 right away, so refill depends on
-                // frame rate, about 0.06 per second at 60 fps.
+                // Starts a coroutine every frame; each adds its frame's share right away, 0.06 per
+                // second at chargeSpeed 1.
                 StartCoroutine(PowerCharge(chargeSpeed));
             }
         }
@@ -48,7 +48,7 @@ public class Slowmotion : MonoBehaviour
                 slowMotionActive = false;
                 DeactivateSlowMotion();
             }
-            // Each frame removes 0.002 at once, so at 60 fps a full slider lasts about 8 s.
+            // Each frame removes its share at once, so at drainSpeed 1 a full slider lasts about 8 s.
             if (slowmoSlider.value != 0)
             {
                 StartCoroutine(PowerDrain(drainSpeed));
@@ -77,14 +77,14 @@ public class Slowmotion : MonoBehaviour
   //PowerDrain and PowerCharge are 2 IENumerators. They either reduce or increase the value of a slider
     public IEnumerator PowerDrain (float Speed)
     {
-        slowmoSlider.value -= 0.002f;
+        slowmoSlider.value -= 0.12f * Speed * Time.unscaledDeltaTime;
         yield return new WaitForSeconds(Speed); 
         Debug.Log("oof");
     }
 
     public IEnumerator PowerCharge(float speed)
     {
-        slowmoSlider.value += 0.001f;
+        slowmoSlider.value += 0.06f * speed * Time.unscaledDeltaTime;
         yield return new WaitForSeconds(speed);
         Debug.Log("oof");
     }

@@ -28,8 +28,7 @@ public class TurretButton : MonoBehaviour
             if (Input.GetKeyDown(KeyCode.E) && !(active))
             {
                 Debug.Log("Button Pressed On");
-                // Turning back on only sets active; fireEnabled stays false, so the turret keeps
-                // quiet.
+                shootscript.fireEnabled = true;
                 active = true;
             }
             else if (Input.GetKeyDown(KeyCode.E) && active)

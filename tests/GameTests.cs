@@ -260,6 +260,14 @@ public class GameTests
         Engine.Step(Frame);
         var wall = Find<laserWall>();
         Assert.NotNull(wall);
+        var otherButton = new GameObject("Other Button").AddComponent<ButtonScript>();
+        otherButton.buttonactive = true;
+        var other = new GameObject("Other Director").AddComponent<LaserDirector>();
+        (other.laserWall, other.button, other.firePoint, other.directoractive) = (Find<LaserDirector>().laserWall, otherButton.gameObject, other.transform, false);
+        Engine.Step(Frame);
+        otherButton.buttonactive = false;
+        Engine.Step(Frame);
+        Assert.Same(wall, Find<laserWall>());
         Engine.Touch(Ship, Find<LaserDirector>().button);
         Key(KeyCode.E);
         Engine.Step(Frame);
@@ -270,17 +278,19 @@ public class GameTests
     }
 
     [Fact]
-    public void TurretSwitchStopsTheTurretForGood()
+    public void TurretSwitchStopsAndRestartsTheTurret()
     {
         Load("Level 2");
         var turret = Find<TurretButton>();
         Engine.Touch(Ship, turret.gameObject);
         Key(KeyCode.E);
         Assert.False(turret.GetComponent<EnemyShoot>().fireEnabled);
-        Key(KeyCode.E);
-        Assert.True(turret.active);
-        Play(5);
+        Play(2);
         Assert.Equal(0, Count("Laser", "Laser"));
+        Key(KeyCode.E);
+        Assert.True(turret.active && turret.GetComponent<EnemyShoot>().fireEnabled);
+        Engine.Step(Frame);
+        Assert.Equal(1, Count("Laser", "Laser"));
     }
 
     [Fact]
@@ -330,7 +340,9 @@ public class GameTests
         }
         shoot.ionSlider.value = 1;
         Key(KeyCode.Space);
-        Engine.Touch(Find<RocketScript>().gameObject, boss.gameObject);
+        shoot.ionSlider.value = 1;
+        Key(KeyCode.Space);
+        foreach (var rocket in GameObject.FindGameObjectsWithTag("Player Bullet")) Engine.Touch(rocket, boss.gameObject);
         Engine.Step(Frame);
         Assert.True(boss.bossDead);
         Assert.True(boss.particles.GetComponent<ParticleSystem>().isPlaying);
@@ -361,6 +373,14 @@ public class GameTests
         Assert.Equal(0.5f, Time.timeScale);
         Engine.Step(Frame);
         Assert.Equal((1f, 0f), (Time.timeScale, slider.value));
+
+        slowmotion.chargeSpeed = 2;
+        Engine.Step(0.5f);
+        Assert.Equal(0.06, slider.value, 3);
+        slowmotion.drainSpeed = 0.25f;
+        Key(KeyCode.Q);
+        Engine.Step(0.5f);
+        Assert.Equal(0.047, slider.value, 3);
 
         slowmotion.hasSlowMotion = false;
         Key(KeyCode.Q);

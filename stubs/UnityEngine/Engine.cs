@@ -24,6 +24,7 @@ namespace UnityEngine
         public static void Step(float seconds)
         {
             frame++;
+            Time.unscaledDeltaTime = seconds;
             Time.deltaTime = seconds * Time.timeScale;
             time += Time.deltaTime;
             foreach (var go in objects.Where(o => o.live).ToList())
@@ -140,6 +141,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
+        public static float unscaledDeltaTime { get; internal set; }
         public static float timeScale = 1;
     }
 
