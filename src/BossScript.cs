@@ -77,7 +77,7 @@ public class BossScript : MonoBehaviour
         // LaserDelay 2 the boss fires about every 2 s.
         if (shot == true && currentTime < LaserDelay)
         {
-            currentTime += 1 * Time.deltaTime;
+            currentTime += Time.deltaTime;
         }
         if (currentTime >= LaserDelay)   
         {

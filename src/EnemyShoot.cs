@@ -49,7 +49,7 @@ public class EnemyShoot : MonoBehaviour
         // The timer only runs after a shot: with LaserDelay 3 a shot leaves roughly every 3 s.
         if (shot == true && currentTime < LaserDelay)
         {
-            currentTime += 1 * Time.deltaTime;
+            currentTime += Time.deltaTime;
         }
         if (currentTime >= LaserDelay)   
         {

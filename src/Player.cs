@@ -50,8 +50,8 @@ public class Player : MonoBehaviour
 		xMax = gameCamera.ViewportToWorldPoint(new Vector3(1, 0, 0)).x;
 
 		//storing a new restricted max and min player position on the x axis
-		nxMin = new Vector2(-6.0f, 0).x;
-		nxMax = new Vector2(6.0f, 0).x;
+		nxMin = -6.0f;
+		nxMax = 6.0f;
 	}
 
 	private void MoveForward()

@@ -93,11 +93,11 @@ public class PlayerMovement : MonoBehaviour
         yMin = gameCamera.ViewportToWorldPoint(new Vector3(0, 0, 0)).y;
         yMax = gameCamera.ViewportToWorldPoint(new Vector3(0, 1, 0)).y;
 
-        //storing a new restricted max and min player position on the x axis
-        nxMin = new Vector2(-12.0f, 0).x;
-        nxMax = new Vector2(12.0f, 0).x;
-        nyMin = new Vector2(0, -4.0f).y;
-        nyMax = new Vector2(0, 45.0f).y;
+        //storing a new restricted max and min player position on the x and y axes
+        nxMin = -12.0f;
+        nxMax = 12.0f;
+        nyMin = -4.0f;
+        nyMax = 45.0f;
 
     }
 
