@@ -185,7 +185,7 @@ public class BossScript : MonoBehaviour
         // Clears the Hit trigger after colorTime seconds so a hit unused by the animator does not
         // fire later.
         yield return new WaitForSeconds(time);
-        anim.ResetTrigger("Hit");
+        anim.ResetTrigger(hit);
         
 
     }
