@@ -62,7 +62,7 @@ public class Slowmotion : MonoBehaviour
         }
     }
 
-  // ActivateSlowMotion sets Time.timescale so the timescale. DeactivateSlowMotion sets it back to normal
+  // ActivateSlowMotion sets Time.timeScale to timeScale. DeactivateSlowMotion sets it back to normal
     public void ActivateSlowMotion()
     {
         // Overwrites Time.timeScale, so it also cancels a pause set elsewhere.
